@@ -1,0 +1,20 @@
+using UnityEngine;
+using DG.Tweening;
+
+public class Sequences:MonoBehaviour
+{
+    public Transform target;
+    
+    // Start is called before the first frame update
+    void Start()
+    {
+        Sequence s = DOTween.Sequence();
+        s.Append(target.DOMoveY(2, 1));
+        s.Join(target.DORotate(new Vector3(0, 135, 0), 1));
+        s.Append(target.DOScaleY(0.2f, 1));
+        // Inserted at time 0 over the full two seconds so far, so the sideways move spans both
+        // appended steps.
+        s.Insert(0, target.DOMoveX(4, s.Duration()).SetRelative());
+        s.SetLoops(4, LoopType.Yoyo);
+    }
+}
