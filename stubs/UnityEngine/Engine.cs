@@ -42,7 +42,7 @@ public static class Engine
                 foreach(var m in g.GetComponents<MonoBehaviour>())
                     m.Send("OnCollisionEnter2D", new Collision2D { gameObject = other });
         Each<Component>(Wake);
-        Each<MonoBehaviour>(m => { Wake(m); m.Send("Update"); });
+        Each<MonoBehaviour>(m => m.Send("Update"));
         foreach(var r in _routines.Where(r => Time.time >= r.at - 1e-4f).ToList())
         {
             _routines.Remove(r);
