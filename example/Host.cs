@@ -28,6 +28,7 @@ public static class Host
     public static bool Start(string scene)
     {
         Scenes.Register();
+        Engine.quit = false;
         int index = Array.IndexOf(Scenes.names, scene);
         if(index >= 0)
             Engine.Load(index);

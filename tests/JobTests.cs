@@ -43,7 +43,6 @@ public class JobTests
     [InlineData("game", "hold escape 1", "^quit$")]
     public void Job(string scene, string commands, string pattern)
     {
-        Engine.quit = false;
         GameController.Score = 0;
         Host.Start(scene);
         Assert.Matches(new Regex(pattern, RegexOptions.Singleline), Run(commands));

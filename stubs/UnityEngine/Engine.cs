@@ -24,6 +24,7 @@ public static class Engine
         objects.Clear();
         _routines.Clear();
         DOTween.tweens.Clear();
+        Input.held = null;
         activeScene = i;
         loadScene = -1;
         scenes[i]();
