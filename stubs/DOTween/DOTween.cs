@@ -71,7 +71,7 @@ public class Tweener(Func<float[]> getter, Action<float[]> setter, float[] endVa
 {
     private float[] _from, _to;
     private bool _relative;
-    private Ease _ease;
+    private Ease _ease; // OutQuad, the default
 
     // The end value is added to the start value
     public Tweener SetRelative() { _relative = true; return this; }
