@@ -21,7 +21,7 @@ public class JobTests
     [InlineData("game", "frames 30|hold mouse 5|show|hold space 30|show|frames 1|show|frames 59|show", @"Camera pos=\(0.00, 2.86, .*StartImage.*Camera pos=\(2.50, 6.28, .*Ship pos=\(2.50, 6.28, .*particles=on(?!.*StartImage).*particles=off.*Camera pos=\(7.50, 2.78, ")]
     [InlineData("game", "hold space 120|frames 120|show", @"Camera pos=\(20.00, 7.78, ")]
     // J5, the tap count reset
-    [InlineData("game", "hit Ship Upgrade1|show|hold space 1|frames 20|hold space 1|frames 2|hold space 1|frames 2|hold space 1|show", @"sprite=ship1.*Info1 .*alpha=1.00.*Camera pos=\(5.33, ")]
+    [InlineData("game", "hit Ship Upgrade1|show|hold space 1|frames 20|hold space 1|frames 2|hold space 1|frames 2|hold space 1|frames 2|show", @"sprite=ship1.*Info1 .*alpha=1.00.*Camera pos=\(5.50, ")]
     [InlineData("game", "hit Ship Upgrade1|hold space 5|frames 20|hold space 1|frames 20|hold space 1|frames 2|hold space 1|show", @"Camera pos=\(4.17, ")]
     // J6, J7
     [InlineData("game", "hit Ship Upgrade1|hit Ship Upgrade2|hold space 1|frames 70|hold space 1|show|frames 57|show|frames 6|show", @"(Bullet\(Clone\) pos=\(7.42, .*){2}(Bullet\(Clone\) pos=\(26.42, .*){2}(?!.*Bullet)")]

@@ -85,6 +85,7 @@ namespace SpacePirates {
             if(Ship.ShipType == 1 && _tapCount==3)
             {
                 Teleport();
+                _tapCount=0;
             }
 
             // Gravity and boost are applied per frame and are not scaled by deltaTime, so the
